@@ -1,0 +1,17 @@
+using System;
+using OBTEDOR.SyvaLio.Data;
+
+namespace OBTEDOR.SyvaLio
+{
+    /// <summary>
+    /// Exception type carrying only a message.
+    /// </summary>
+    public class VRException : Exception
+    {
+        public VRException(String msg)
+            : base(msg)
+        {
+
+        }
+    }
+}
