@@ -19,17 +19,17 @@ namespace OBTEDOR.SyvaLio.Simulator
             string[] temp = new string[3];
             for (int i = 0; i < valueNames.Length; i++)
             {
-                if (valueNames.GetValue(i).Equals(DriveLineConfig.FWD))
+                if (valueNames.GetValue(i).Equals(DriveLineConfig.DriveLine_Fwd))
                 {
                     temp[0] = Front_Wheel_Drive;
                 }
 
-                if (valueNames.GetValue(i).Equals(DriveLineConfig.RWD))
+                if (valueNames.GetValue(i).Equals(DriveLineConfig.DriveLine_Rwd))
                 {
                     temp[1] = Rear_Wheel_Drive;
                 }
 
-                if (valueNames.GetValue(i).Equals(DriveLineConfig.AWD))
+                if (valueNames.GetValue(i).Equals(DriveLineConfig.DriveLine_Awd))
                 {
                     temp[2] = Four_Wheel_Drive;
                 }
@@ -48,15 +48,15 @@ namespace OBTEDOR.SyvaLio.Simulator
         {
             if (name.Equals(Front_Wheel_Drive))
             {
-                return DriveLineConfig.FWD;
+                return DriveLineConfig.DriveLine_Fwd;
             }
             else if (name.Equals(Rear_Wheel_Drive))
             {
-                return DriveLineConfig.RWD;
+                return DriveLineConfig.DriveLine_Rwd;
             }
             else if (name.Equals(Four_Wheel_Drive))
             {
-                return DriveLineConfig.AWD;
+                return DriveLineConfig.DriveLine_Awd;
             }
 
             throw new Exception("Unable to find a matching enum type for: " + name);
@@ -68,15 +68,15 @@ namespace OBTEDOR.SyvaLio.Simulator
         public static string getName(DriveLineConfig value)
         {
 
-            if (value.Equals(DriveLineConfig.AWD))
+            if (value.Equals(DriveLineConfig.DriveLine_Awd))
             {
                 return Four_Wheel_Drive;
             }
-            else if (value.Equals(DriveLineConfig.FWD))
+            else if (value.Equals(DriveLineConfig.DriveLine_Fwd))
             {
                 return Front_Wheel_Drive;
             }
-            else if (value.Equals(DriveLineConfig.RWD))
+            else if (value.Equals(DriveLineConfig.DriveLine_Rwd))
             {
                 return Rear_Wheel_Drive;
             }

@@ -11,10 +11,10 @@ namespace OBTEDOR.SyvaLio.Simulator
         /// </summary>
         public static string getName(GearBoxConfig value)
         {
-            if( value.Equals(GearBoxConfig.Automatic))
+            if( value.Equals(GearBoxConfig.GearBox_Automatic))
             {
                 return Automatic;
-            }else if( value.Equals(GearBoxConfig.Manual))
+            }else if( value.Equals(GearBoxConfig.GearBox_Manual))
             {
                 return Manual;
             }
@@ -30,11 +30,11 @@ namespace OBTEDOR.SyvaLio.Simulator
         {
             if (name.Equals(Manual))
             {
-                return GearBoxConfig.Manual;
+                return GearBoxConfig.GearBox_Manual;
             }
             else if (name.Equals(Automatic))
             {
-                return GearBoxConfig.Automatic;
+                return GearBoxConfig.GearBox_Automatic;
             }
 
             throw new Exception("Unable to find a matching enum type for: " + name);

@@ -13,17 +13,21 @@ namespace OBTEDOR.SyvaLio.Simulator
         /// </summary>
         public static string getName(TyreType value)
         {
-            if (value.Equals(TyreType.TrackDay))
+            if (value.Equals(TyreType.Tyre_Track_Day))
             {
                 return Track_Day;
             }
-            else if (value.Equals(TyreType.Sport))
+            else if (value.Equals(TyreType.Tyre_Sport))
             {
                 return Sport;
             }
-            else if (value.Equals(TyreType.SuperSport))
+            else if (value.Equals(TyreType.Tyre_Super_Sport))
             {
                 return Super_Sport;
+            }
+            else if (value.Equals(TyreType.Tyre_Road))
+            {
+                return Road;
             }
 
             return null;
@@ -39,15 +43,19 @@ namespace OBTEDOR.SyvaLio.Simulator
 
             if (name.Equals(Track_Day))
             {
-                return TyreType.TrackDay;
+                return TyreType.Tyre_Track_Day;
             }
             else if (name.Equals(Sport))
             {
-                return TyreType.Sport;
+                return TyreType.Tyre_Sport;
             }
             else if (name.Equals(Super_Sport))
             {
-                return TyreType.SuperSport;
+                return TyreType.Tyre_Super_Sport;
+            }
+            else if (name.Equals(Road))
+            {
+                return TyreType.Tyre_Road;
             }
 
             throw new Exception("Unable to find a matching enum type for: " + name);

@@ -12,15 +12,15 @@ namespace OBTEDOR.SyvaLio.Simulator
         /// </summary>
         public static string getName(WeatherType value)
         {
-            if (value.Equals(WeatherType.Damp))
+            if (value.Equals(WeatherType.Weather_Damp))
             {
                 return Damp;
             }
-            else if (value.Equals(WeatherType.Dry))
+            else if (value.Equals(WeatherType.Weather_Dry))
             {
                 return Dry;
             }
-            else if (value.Equals(WeatherType.Wet))
+            else if (value.Equals(WeatherType.Weather_Wet))
             {
                 return Wet;
             }
@@ -36,15 +36,15 @@ namespace OBTEDOR.SyvaLio.Simulator
         {
             if (name.Equals(Dry))
             {
-                return WeatherType.Dry;
+                return WeatherType.Weather_Dry;
             }
             else if (name.Equals(Damp))
             {
-                return WeatherType.Damp;
+                return WeatherType.Weather_Damp;
             }
             else if (name.Equals(Wet))
             {
-                return WeatherType.Wet;
+                return WeatherType.Weather_Wet;
             }
 
             throw new Exception("Unable to find a matching enum type for: " + name);

@@ -11,11 +11,11 @@ namespace OBTEDOR.SyvaLio.Simulator
         /// </summary>
         public static string getName(WheelType value)
         {
-            if (value.Equals(WheelType.Alloy))
+            if (value.Equals(WheelType.Wheel_Alloy))
             {
                 return Alloy;
             }
-            else if (value.Equals(WheelType.Steel))
+            else if (value.Equals(WheelType.Wheel_Steel))
             {
                 return Steel;
             }
@@ -31,11 +31,11 @@ namespace OBTEDOR.SyvaLio.Simulator
         {
             if (name.Equals(Alloy))
             {
-                return WheelType.Alloy;
+                return WheelType.Wheel_Alloy;
             }
             else if (name.Equals(Steel))
             {
-                return WheelType.Steel;
+                return WheelType.Wheel_Steel;
             }
 
             throw new Exception("Unable to find a matching enum type for: " + name);

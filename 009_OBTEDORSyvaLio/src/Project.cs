@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using OBTEDOR.SyvaLio.Car;
 using OBTEDOR.SyvaLio.Report;
-using OBTEDOR.SyvaLio.Ownership;
 
 namespace OBTEDOR.SyvaLio
 {

@@ -265,19 +265,19 @@ namespace OBTEDOR.SyvaLio
 			if(driveConfig != null && !driveConfig.Equals(""))
 			{
 
-				if(driveConfig.Equals(DriveLineConfig.REAR_WHEEL_DRIVE.ToString()))
+				if(driveConfig.Equals(DriveLineConfig.DriveLine_Rwd.ToString()))
 				{
-					return DriveLineConfig.REAR_WHEEL_DRIVE;
+					return DriveLineConfig.DriveLine_Rwd;
 				}
 
-				if(driveConfig.Equals(DriveLineConfig.FRONT_WHEEL_DRIVE.ToString()))
+				if(driveConfig.Equals(DriveLineConfig.DriveLine_Fwd.ToString()))
 				{
-					return DriveLineConfig.FRONT_WHEEL_DRIVE;
+					return DriveLineConfig.DriveLine_Fwd;
 				}
 
-				if(driveConfig.Equals(DriveLineConfig.FOUR_WHEEL_DRIVE.ToString()))
+				if(driveConfig.Equals(DriveLineConfig.DriveLine_Awd.ToString()))
 				{
-					return DriveLineConfig.FOUR_WHEEL_DRIVE;
+					return DriveLineConfig.DriveLine_Awd;
 				}
 			}
 
@@ -386,14 +386,14 @@ namespace OBTEDOR.SyvaLio
 
 			if(gearBoxConfig != null && !gearBoxConfig.Equals(""))
 			{
-				if(gearBoxConfig.Equals(GearBoxConfig.MANUAL.ToString()))
+				if(gearBoxConfig.Equals(GearBoxConfig.GearBox_Manual.ToString()))
 				{
-					return GearBoxConfig.MANUAL;
+					return GearBoxConfig.GearBox_Manual;
 				}
 				
-				if(gearBoxConfig.Equals(GearBoxConfig.AUTOMATIC.ToString())) 
+				if(gearBoxConfig.Equals(GearBoxConfig.GearBox_Automatic.ToString())) 
 				{
-					return GearBoxConfig.AUTOMATIC;
+					return GearBoxConfig.GearBox_Automatic;
 				}
 			}
 
@@ -478,34 +478,34 @@ namespace OBTEDOR.SyvaLio
 
 			if(dragCoeffConfig != null && !dragCoeffConfig.Equals(""))
 			{
-				if(dragCoeffConfig.Equals(DragCoefficientConfig.USER_DEFINED.ToString()))
+				if(dragCoeffConfig.Equals(DragCoefficientConfig.Low_Profile_Sports_Car.ToString()))
 				{
-					return DragCoefficientConfig.USER_DEFINED;
+					return DragCoefficientConfig.Low_Profile_Sports_Car;
 				}
 				
-				if(dragCoeffConfig.Equals(DragCoefficientConfig.CAR_DEFAULT.ToString())) 
+				if(dragCoeffConfig.Equals(DragCoefficientConfig.Typical_Older_Car.ToString())) 
 				{
-					return DragCoefficientConfig.CAR_DEFAULT;
+					return DragCoefficientConfig.Typical_Older_Car;
 				}
 
-				if(dragCoeffConfig.Equals(DragCoefficientConfig.CALCULATED.ToString())) 
+				if(dragCoeffConfig.Equals(DragCoefficientConfig.Box_Car.ToString())) 
 				{
-					return DragCoefficientConfig.CALCULATED;
+					return DragCoefficientConfig.Box_Car;
 				}
 
-				if(dragCoeffConfig.Equals(DragCoefficientConfig.HATCH_BACK.ToString())) 
+				if(dragCoeffConfig.Equals(DragCoefficientConfig.Modern_People_Carrier.ToString())) 
 				{
-					return DragCoefficientConfig.HATCH_BACK;
+					return DragCoefficientConfig.Modern_People_Carrier;
 				}
 
-				if(dragCoeffConfig.Equals(DragCoefficientConfig.SALOON.ToString())) 
+				if(dragCoeffConfig.Equals(DragCoefficientConfig.Typical_Modern_Car.ToString())) 
 				{
-					return DragCoefficientConfig.SALOON;
+					return DragCoefficientConfig.Typical_Modern_Car;
 				}
 
-				if(dragCoeffConfig.Equals(DragCoefficientConfig.SPORTS.ToString())) 
+				if(dragCoeffConfig.Equals(DragCoefficientConfig.Sports_Car.ToString())) 
 				{
-					return DragCoefficientConfig.SPORTS;
+					return DragCoefficientConfig.Sports_Car;
 				}
 			}
 
@@ -522,14 +522,14 @@ namespace OBTEDOR.SyvaLio
 
 			if(wheelType != null && !wheelType.Equals(""))
 			{
-				if(wheelType.Equals(WheelType.ALLOY.ToString()))
+				if(wheelType.Equals(WheelType.Wheel_Alloy.ToString()))
 				{
-					return WheelType.ALLOY;
+					return WheelType.Wheel_Alloy;
 				}
 				
-				if(wheelType.Equals(WheelType.STEEL.ToString())) 
+				if(wheelType.Equals(WheelType.Wheel_Steel.ToString())) 
 				{
-					return WheelType.STEEL;
+					return WheelType.Wheel_Steel;
 				}
 			}
 
@@ -546,14 +546,14 @@ namespace OBTEDOR.SyvaLio
 
 			if(wheelType != null && !wheelType.Equals(""))
 			{
-				if(wheelType.Equals(WheelType.ALLOY.ToString()))
+				if(wheelType.Equals(WheelType.Wheel_Alloy.ToString()))
 				{
-					return WheelType.ALLOY;
+					return WheelType.Wheel_Alloy;
 				}
 				
-				if(wheelType.Equals(WheelType.STEEL.ToString())) 
+				if(wheelType.Equals(WheelType.Wheel_Steel.ToString())) 
 				{
-					return WheelType.STEEL;
+					return WheelType.Wheel_Steel;
 				}
 			}
 
@@ -569,24 +569,29 @@ namespace OBTEDOR.SyvaLio
 
 			if(tyreType != null && !tyreType.Equals(""))
 			{
-				if(tyreType.Equals(TyreType.MATCH.ToString()))
+				if(tyreType.Equals(TyreType.Tyre_Super_Sport.ToString()))
 				{
-					return TyreType.MATCH;
+					return TyreType.Tyre_Super_Sport;
 				}
 				
-				if(tyreType.Equals(TyreType.CALCULATED.ToString())) 
+				if(tyreType.Equals(TyreType.Tyre_Sport.ToString())) 
 				{
-					return TyreType.CALCULATED;
+					return TyreType.Tyre_Sport;
 				}
 
-				if(tyreType.Equals(TyreType.INTER.ToString())) 
+				if(tyreType.Equals(TyreType.Tyre_Track_Day.ToString())) 
 				{
-					return TyreType.INTER;
+					return TyreType.Tyre_Track_Day;
 				}
 
-				if(tyreType.Equals(TyreType.SLICK.ToString())) 
+				if(tyreType.Equals(TyreType.Tyre_Race_Drag.ToString())) 
 				{
-					return TyreType.SLICK;
+					return TyreType.Tyre_Race_Drag;
+				}
+
+				if(tyreType.Equals(TyreType.Tyre_Road.ToString())) 
+				{
+					return TyreType.Tyre_Road;
 				}
 			}
 
@@ -602,24 +607,29 @@ namespace OBTEDOR.SyvaLio
 
 			if(tyreType != null && !tyreType.Equals(""))
 			{
-				if(tyreType.Equals(TyreType.MATCH.ToString()))
+				if(tyreType.Equals(TyreType.Tyre_Super_Sport.ToString()))
 				{
-					return TyreType.MATCH;
+					return TyreType.Tyre_Super_Sport;
 				}
 				
-				if(tyreType.Equals(TyreType.CALCULATED.ToString())) 
+				if(tyreType.Equals(TyreType.Tyre_Sport.ToString())) 
 				{
-					return TyreType.CALCULATED;
+					return TyreType.Tyre_Sport;
 				}
 
-				if(tyreType.Equals(TyreType.INTER.ToString())) 
+				if(tyreType.Equals(TyreType.Tyre_Track_Day.ToString())) 
 				{
-					return TyreType.INTER;
+					return TyreType.Tyre_Track_Day;
 				}
 
-				if(tyreType.Equals(TyreType.SLICK.ToString())) 
+				if(tyreType.Equals(TyreType.Tyre_Race_Drag.ToString())) 
 				{
-					return TyreType.SLICK;
+					return TyreType.Tyre_Race_Drag;
+				}
+
+				if(tyreType.Equals(TyreType.Tyre_Road.ToString())) 
+				{
+					return TyreType.Tyre_Road;
 				}
 			}
 
@@ -896,19 +906,19 @@ namespace OBTEDOR.SyvaLio
 
 			if(weatherType != null && !weatherType.Equals(""))
 			{
-				if(weatherType.Equals(WeatherType.DRY.ToString()))
+				if(weatherType.Equals(WeatherType.Weather_Dry.ToString()))
 				{
-					return WeatherType.DRY;
+					return WeatherType.Weather_Dry;
 				}
 				
-				if(weatherType.Equals(WeatherType.WET.ToString())) 
+				if(weatherType.Equals(WeatherType.Weather_Wet.ToString())) 
 				{
-					return WeatherType.WET;
+					return WeatherType.Weather_Wet;
 				}
 
-				if(weatherType.Equals(WeatherType.OTHER.ToString())) 
+				if(weatherType.Equals(WeatherType.Weather_Damp.ToString())) 
 				{
-					return WeatherType.OTHER;
+					return WeatherType.Weather_Damp;
 				}
 			}
 

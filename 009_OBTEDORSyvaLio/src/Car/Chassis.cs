@@ -11,10 +11,10 @@ namespace OBTEDOR.SyvaLio.Car
 		private double mass;
 		private DriveLineConfig driveLine;
 		/// <summary>
-		/// Drag type defaults to SportsCupe, separate from the numeric drag coefficient, which
+		/// Drag type defaults to Sports_Car, separate from the numeric drag coefficient, which
 		/// starts at 0.
 		/// </summary>
-		private DragCoefficientConfig dragCoefficientType	= DragCoefficientConfig.SportsCupe;
+		private DragCoefficientConfig dragCoefficientType	= DragCoefficientConfig.Sports_Car;
 		private double frontAxleWeightDist;
 		private double wheelbase;
 		private double dragCoefficient;

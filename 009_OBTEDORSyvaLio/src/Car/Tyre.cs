@@ -11,7 +11,7 @@ namespace OBTEDOR.SyvaLio.Car
             /// <summary>
             /// The type of tyres.
             /// </summary>
-            private TyreType tyreType = TyreType.NORMAL;
+            private TyreType tyreType = TyreType.Tyre_Road;
 
             /// <summary>
             /// The tyre tread width.

@@ -381,7 +381,7 @@ namespace OBTEDOR.SyvaLio.Car
                 double powerMass = this.PowerAdder.Mass;
                 // The power adder is initialised even when it has no stages, so its mass still
                 // counts.
-                res = sim.initPowerAdder(powerMass, NitroType.EVERY_GEAR);
+                res = sim.initPowerAdder(powerMass, NitroType.GearAndRpm);
                 if (!res)
                 {
                     throw new Exception("There was a problem initialising the " +

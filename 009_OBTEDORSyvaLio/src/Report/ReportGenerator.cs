@@ -2,7 +2,6 @@ using System;
 using OBTEDOR.SyvaLio.Car;
 using OBTEDOR.SyvaLio.Report;
 using OBTEDOR.SyvaLio.Simulator;
-using OBTEDOR.SyvaLio.Ownership;
 using System.IO;
 using System.Text;
 using OBTEDOR.SyvaLio.Utilities;

@@ -13,7 +13,7 @@ namespace OBTEDOR.SyvaLio.Utilities
             /// <summary>
             /// The user preferences file.
             /// </summary>
-            private String configFileName = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\vr.ini";
+            private String configFileName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\vr.ini";
 	
             /// <summary>
             /// The configuration image URL.

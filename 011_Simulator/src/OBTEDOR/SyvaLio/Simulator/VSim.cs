@@ -187,7 +187,7 @@ namespace OBTEDOR.SyvaLio.Simulator
         {
             bool bRet = false;
 
-            if (g_PAStageType != NitroType.Throttle) { throw new Exception("PA must be initialised to be a Gear and Rpm nitro system to use this PA stage adder method."); }
+            if (g_PAStageType != NitroType.GearAndRpm) { throw new Exception("PA must be initialised to be a Gear and Rpm nitro system to use this PA stage adder method."); }
 
 
             // The kick-in gear must be between 1 and maxGears.
@@ -638,7 +638,7 @@ namespace OBTEDOR.SyvaLio.Simulator
                         double bhp = calcBhpAtRPM(eng_rpm);
                         double bhp_add = bhp;
 
-                        if (g_PAStageType == NitroType.Throttle)
+                        if (g_PAStageType == NitroType.GearAndRpm)
                         {
                             foreach (PAStage PAStageI in g_PowerAdder)
                             {
@@ -1422,7 +1422,7 @@ namespace OBTEDOR.SyvaLio.Simulator
         {
             foreach (PAStage PAStageI in g_PowerAdder)
             {
-                if (g_PAStageType == NitroType.Throttle && rpm >= PAStageI.getKickinRpm() && gear >= PAStageI.getKickinGear())
+                if (g_PAStageType == NitroType.GearAndRpm && rpm >= PAStageI.getKickinRpm() && gear >= PAStageI.getKickinGear())
                 {
                     bhp = bhp + PAStageI.getIncreaseBhp();
                     break;
