@@ -1,6 +1,9 @@
 using System;
+using System.IO;
 using OBTEDOR.SyvaLio;
 using OBTEDOR.SyvaLio.Car;
+using OBTEDOR.SyvaLio.Report;
+using OBTEDOR.SyvaLio.Utilities;
 
 namespace Start
 {
@@ -19,8 +22,15 @@ namespace Start
                     case "simulate":
                         Simulate(Open(args[1]));
                         return 0;
+                    case "save":
+                        Open(args[1]).save(args[2]);
+                        Console.WriteLine("Saved {0}", args[2]);
+                        return 0;
+                    case "report":
+                        Console.WriteLine("Wrote {0}", Report(Open(args[1]), args[2]));
+                        return 0;
                     default:
-                        Console.Error.WriteLine("usage: simulate PROJECT.vrp");
+                        Console.Error.WriteLine("usage: simulate PROJECT.vrp | save PROJECT.vrp OUT.vrp | report PROJECT.vrp DIR");
                         return 2;
                 }
             }
@@ -52,6 +62,24 @@ namespace Start
                 Run(v, project.Environment, "Comparison");
             foreach (Vehicle v in project.Race.Opponents)
                 Run(v, project.Environment, "Opponent");
+        }
+
+        /// <summary>
+        /// Simulates the vehicle and writes its report data to DIR\temp\vehicle.js, with the
+        /// report preferences of vr.ini handed to the report generator.
+        /// </summary>
+        public static string Report(Project project, string dir)
+        {
+            Run(project.Vehicle, project.Environment, "Vehicle");
+            Directory.CreateDirectory(Path.Combine(dir, "temp"));
+            VRConfig config = VRConfig.Create();
+            ReportGenerator.CompanyName = config.CompanyName;
+            ReportGenerator.CompanyDescription = config.CompanyDescription;
+            ReportGenerator.CompanyImageUrl = config.CompanyImageUrl;
+            ReportGenerator.AllowImage = config.AllowImage;
+            ReportGenerator.AllowDescription = config.AllowDescription;
+            project.Report.generateReportData(project.Vehicle, dir);
+            return Path.Combine(dir, "temp", "vehicle.js");
         }
 
         static void Run(Vehicle vehicle, OBTEDOR.SyvaLio.Environment environment, string role)
