@@ -29,8 +29,20 @@ namespace Start
                     case "report":
                         Console.WriteLine("Wrote {0}", Report(Open(args[1]), args[2]));
                         return 0;
+                    case "sweep":
+                        Sweep(Open(args[1]), args[2], double.Parse(args[3]), double.Parse(args[4]));
+                        return 0;
+                    case "sweep2":
+                        Sweep2(Open(args[1]), args[2], double.Parse(args[3]), double.Parse(args[4]), args[5], double.Parse(args[6]), double.Parse(args[7]));
+                        return 0;
+                    case "licence":
+                        ProductInfo info = ProductInfo.Create();
+                        Console.WriteLine("Status: {0}", info.Status);
+                        Console.WriteLine("Licence type: {0}", info.LicenseType);
+                        Console.WriteLine("Days left: {0}", info.getLicenseDaysLeft());
+                        return 0;
                     default:
-                        Console.Error.WriteLine("usage: simulate PROJECT.vrp | save PROJECT.vrp OUT.vrp | report PROJECT.vrp DIR");
+                        Console.Error.WriteLine("usage: simulate PROJECT.vrp | save PROJECT.vrp OUT.vrp | report PROJECT.vrp DIR | sweep PROJECT.vrp PARAM MIN MAX | sweep2 PROJECT.vrp P1 MIN1 MAX1 P2 MIN2 MAX2 | licence");
                         return 2;
                 }
             }
@@ -80,6 +92,64 @@ namespace Start
             ReportGenerator.AllowDescription = config.AllowDescription;
             project.Report.generateReportData(project.Vehicle, dir);
             return Path.Combine(dir, "temp", "vehicle.js");
+        }
+
+        /// <summary>
+        /// A sweep parameter by its SweepParameterList name; any other name is Unknown, which the
+        /// sweepers refuse.
+        /// </summary>
+        static SweepParameterList Parameter(string name)
+        {
+            if (!Enum.IsDefined(typeof(SweepParameterList), name))
+                return SweepParameterList.Unknown;
+            return (SweepParameterList)Enum.Parse(typeof(SweepParameterList), name);
+        }
+
+        public static SingleSweeper Sweep(Project project, string parameter, double min, double max)
+        {
+            SingleSweeper sweeper = new SingleSweeper(project.Vehicle, project.Environment, Parameter(parameter), min, max);
+            sweeper.RunSweep();
+            sweeper.PrintResults();
+            double best, value;
+            sweeper.extractOptimum0to60mph(out best, out value);
+            Optimum("0-60 mph", sweeper.optimum0to60mphExists(), best, "s", sweeper.ParameterName + " " + value);
+            sweeper.extractOptimum0to60ft(out best, out value);
+            Optimum("60 ft", sweeper.optimum0to60ftExists(), best, "s", sweeper.ParameterName + " " + value);
+            sweeper.extractOptimum0toQuarterMile(out best, out value);
+            Optimum("1/4 mile", sweeper.optimum0toQuarterMileExists(), best, "s", sweeper.ParameterName + " " + value);
+            sweeper.extractOptimumET(out best, out value);
+            Optimum("ET speed", sweeper.optimumETSpeedExists(), best, "mph", sweeper.ParameterName + " " + value);
+            return sweeper;
+        }
+
+        public static DoubleSweeper Sweep2(Project project, string parameter1, double min1, double max1, string parameter2, double min2, double max2)
+        {
+            DoubleSweeper sweeper = new DoubleSweeper(project.Vehicle, project.Environment, Parameter(parameter1), Parameter(parameter2));
+            sweeper.Parameter1MinValue = min1;
+            sweeper.Parameter1MaxValue = max1;
+            sweeper.Parameter2MinValue = min2;
+            sweeper.Parameter2MaxValue = max2;
+            sweeper.RunSweep();
+            sweeper.PrintResults();
+            double best, value1, value2;
+            string at = "{0} {1}, {2} {3}";
+            sweeper.extractOptimum0to60mph(out best, out value1, out value2);
+            Optimum("0-60 mph", best > 0, best, "s", string.Format(at, sweeper.Parameter1Name, value1, sweeper.Parameter2Name, value2));
+            sweeper.extractOptimum0to60ft(out best, out value1, out value2);
+            Optimum("60 ft", best > 0, best, "s", string.Format(at, sweeper.Parameter1Name, value1, sweeper.Parameter2Name, value2));
+            sweeper.extractOptimum0toQuarterMile(out best, out value1, out value2);
+            Optimum("1/4 mile", best > 0, best, "s", string.Format(at, sweeper.Parameter1Name, value1, sweeper.Parameter2Name, value2));
+            sweeper.extractOptimumET(out best, out value1, out value2);
+            Optimum("ET speed", best > 0, best, "mph", string.Format(at, sweeper.Parameter1Name, value1, sweeper.Parameter2Name, value2));
+            return sweeper;
+        }
+
+        static void Optimum(string metric, bool exists, double best, string unit, string where)
+        {
+            if (exists)
+                Console.WriteLine("Optimum {0}: {1:F2} {2} at {3}", metric, best, unit, where);
+            else
+                Console.WriteLine("Optimum {0}: none within the sweep limits", metric);
         }
 
         static void Run(Vehicle vehicle, OBTEDOR.SyvaLio.Environment environment, string role)

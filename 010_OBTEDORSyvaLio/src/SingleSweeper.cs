@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using OBTEDOR.SyvaLio.Simulator;
 using OBTEDOR.SyvaLio.Car;
-using VR2005Exceptions;
 
 namespace OBTEDOR.SyvaLio
 {

@@ -1,5 +1,4 @@
 using System;
-using OBTEDOR.SyvaLio.Data;
 
 namespace OBTEDOR.SyvaLio
 {

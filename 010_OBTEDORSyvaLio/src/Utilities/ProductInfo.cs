@@ -89,9 +89,9 @@ namespace OBTEDOR.SyvaLio.Utilities
         /// </summary>
         private ProductInfo()
         {
-            licenseFileEncrypted = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\file.lic";
+            licenseFileEncrypted = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\file.lic";
 
-            licenseFileDecrypted = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\file.txt";
+            licenseFileDecrypted = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\file.txt";
             open();
 
         }

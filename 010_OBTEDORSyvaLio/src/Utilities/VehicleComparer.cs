@@ -1,6 +1,3 @@
-using OBTEDOR.SyvaLio.Data;
-using OBTEDOR.SyvaLio.Math;
-using OBTEDOR.SyvaLio.Misc;
 
 namespace OBTEDOR.SyvaLio.Utilities
 {
