@@ -1,8 +1,12 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 using OBTEDOR.SyvaLio;
 using OBTEDOR.SyvaLio.Car;
 using OBTEDOR.SyvaLio.Report;
+using OBTEDOR.SyvaLio.Simulator;
 using OBTEDOR.SyvaLio.Utilities;
 
 namespace Start
@@ -35,6 +39,11 @@ namespace Start
                     case "sweep2":
                         Sweep2(Open(args[1]), args[2], double.Parse(args[3]), double.Parse(args[4]), args[5], double.Parse(args[6]), double.Parse(args[7]));
                         return 0;
+                    case "plots":
+                        Project plotted = Open(args[1]);
+                        new AdvancedPlots().LaunchAnalyser(Results(plotted, plotted.Comparisons, "Comparison"));
+                        RunWindow();
+                        return 0;
                     case "licence":
                         ProductInfo info = ProductInfo.Create();
                         Console.WriteLine("Status: {0}", info.Status);
@@ -42,7 +51,7 @@ namespace Start
                         Console.WriteLine("Days left: {0}", info.getLicenseDaysLeft());
                         return 0;
                     default:
-                        Console.Error.WriteLine("usage: simulate PROJECT.vrp | save PROJECT.vrp OUT.vrp | report PROJECT.vrp DIR | sweep PROJECT.vrp PARAM MIN MAX | sweep2 PROJECT.vrp P1 MIN1 MAX1 P2 MIN2 MAX2 | licence");
+                        Console.Error.WriteLine("usage: simulate PROJECT.vrp | save PROJECT.vrp OUT.vrp | report PROJECT.vrp DIR | sweep PROJECT.vrp PARAM MIN MAX | sweep2 PROJECT.vrp P1 MIN1 MAX1 P2 MIN2 MAX2 | plots PROJECT.vrp | licence");
                         return 2;
                 }
             }
@@ -150,6 +159,31 @@ namespace Start
                 Console.WriteLine("Optimum {0}: {1:F2} {2} at {3}", metric, best, unit, where);
             else
                 Console.WriteLine("Optimum {0}: none within the sweep limits", metric);
+        }
+
+        /// <summary>
+        /// Simulates the vehicle and the given others, and takes each one's result set under its
+        /// description, as the host hands them to an analyser.
+        /// </summary>
+        public static List<ResultSet> Results(Project project, ArrayList others, string role)
+        {
+            List<ResultSet> results = new List<ResultSet>();
+            Run(project.Vehicle, project.Environment, "Vehicle");
+            results.Add(project.Vehicle.sim.extractAllData(project.Vehicle.Description));
+            foreach (Vehicle v in others)
+            {
+                Run(v, project.Environment, role);
+                results.Add(v.sim.extractAllData(v.Description));
+            }
+            return results;
+        }
+
+        /// <summary>
+        /// Runs the message loop until the window that the analyser opened is closed.
+        /// </summary>
+        static void RunWindow()
+        {
+            Application.Run(Application.OpenForms[Application.OpenForms.Count - 1]);
         }
 
         static void Run(Vehicle vehicle, OBTEDOR.SyvaLio.Environment environment, string role)

@@ -26,7 +26,7 @@ namespace OBTEDOR.SyvaLio {
     /// Implements the feature parameter.
     /// </summary>
     public override AnalyserType IsAnalyser {
-      get { return AnalyserType.ANALYSE_ADVANCED_PLOTS; }
+      get { return AnalyserType.OneOrMoreVehicle; }
     }
 
     /// <summary>
