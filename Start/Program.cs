@@ -44,6 +44,11 @@ namespace Start
                         new AdvancedPlots().LaunchAnalyser(Results(plotted, plotted.Comparisons, "Comparison"));
                         RunWindow();
                         return 0;
+                    case "race":
+                        Project raced = Open(args[1]);
+                        new DragRace().LaunchAnalyser(Results(raced, raced.Race.Opponents, "Opponent"));
+                        RunWindow();
+                        return 0;
                     case "licence":
                         ProductInfo info = ProductInfo.Create();
                         Console.WriteLine("Status: {0}", info.Status);
@@ -51,7 +56,7 @@ namespace Start
                         Console.WriteLine("Days left: {0}", info.getLicenseDaysLeft());
                         return 0;
                     default:
-                        Console.Error.WriteLine("usage: simulate PROJECT.vrp | save PROJECT.vrp OUT.vrp | report PROJECT.vrp DIR | sweep PROJECT.vrp PARAM MIN MAX | sweep2 PROJECT.vrp P1 MIN1 MAX1 P2 MIN2 MAX2 | plots PROJECT.vrp | licence");
+                        Console.Error.WriteLine("usage: simulate PROJECT.vrp | save PROJECT.vrp OUT.vrp | report PROJECT.vrp DIR | sweep PROJECT.vrp PARAM MIN MAX | sweep2 PROJECT.vrp P1 MIN1 MAX1 P2 MIN2 MAX2 | plots PROJECT.vrp | race PROJECT.vrp | licence");
                         return 2;
                 }
             }

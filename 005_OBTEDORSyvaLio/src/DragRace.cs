@@ -6,7 +6,7 @@ using OBTEDOR.SyvaLio.Simulator;
 namespace OBTEDOR.SyvaLio
 {
     /// <summary>
-    /// Plug-in entry that reports itself as a visual analyser and opens the race window over the
+    /// Plug-in entry that reports itself as an analyser of one or more vehicles and opens the race window over the
     /// simulator results.
     /// </summary>
     public class DragRace : BaseAnalyser
@@ -27,7 +27,7 @@ namespace OBTEDOR.SyvaLio
         {
             get
             {
-            return AnalyserType.Visual;
+            return AnalyserType.OneOrMoreVehicle;
             }
 
         }

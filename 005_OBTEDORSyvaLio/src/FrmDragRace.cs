@@ -22,8 +22,10 @@ namespace OBTEDOR.SyvaLio
 
         public FrmDragRace(List<ResultSet> rsList)
         {
-            InitializeComponent();
+            // The resize handler reads the results, and the designer code can already raise a
+            // resize when it scales the form to the system font.
             results = rsList;
+            InitializeComponent();
             
             // Strips must exist before the resize lays them out, and the race length needs the
             // results.
