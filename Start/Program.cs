@@ -2,12 +2,14 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using OBTEDOR.SyvaLio;
 using OBTEDOR.SyvaLio.Car;
 using OBTEDOR.SyvaLio.Report;
 using OBTEDOR.SyvaLio.Simulator;
 using OBTEDOR.SyvaLio.Utilities;
+using OBTEDOR.SyvaLio.VREngine;
 
 namespace Start
 {
@@ -49,6 +51,9 @@ namespace Start
                         new DragRace().LaunchAnalyser(Results(raced, raced.Race.Opponents, "Opponent"));
                         RunWindow();
                         return 0;
+                    case "import":
+                        Import(Open(args[1]), new EngineImport());
+                        return 0;
                     case "licence":
                         ProductInfo info = ProductInfo.Create();
                         Console.WriteLine("Status: {0}", info.Status);
@@ -56,7 +61,7 @@ namespace Start
                         Console.WriteLine("Days left: {0}", info.getLicenseDaysLeft());
                         return 0;
                     default:
-                        Console.Error.WriteLine("usage: simulate PROJECT.vrp | save PROJECT.vrp OUT.vrp | report PROJECT.vrp DIR | sweep PROJECT.vrp PARAM MIN MAX | sweep2 PROJECT.vrp P1 MIN1 MAX1 P2 MIN2 MAX2 | plots PROJECT.vrp | race PROJECT.vrp | licence");
+                        Console.Error.WriteLine("usage: simulate PROJECT.vrp | save PROJECT.vrp OUT.vrp | report PROJECT.vrp DIR | sweep PROJECT.vrp PARAM MIN MAX | sweep2 PROJECT.vrp P1 MIN1 MAX1 P2 MIN2 MAX2 | plots PROJECT.vrp | race PROJECT.vrp | import PROJECT.vrp | licence");
                         return 2;
                 }
             }
@@ -189,6 +194,29 @@ namespace Start
         static void RunWindow()
         {
             Application.Run(Application.OpenForms[Application.OpenForms.Count - 1]);
+        }
+
+        /// <summary>
+        /// Shows the engine import dialog; an engine read from the chosen file replaces the
+        /// vehicle's engine curves and power correction, and the vehicle is simulated again.
+        /// </summary>
+        public static bool Import(Project project, EngineImport dialog)
+        {
+            dialog.ShowDialog();
+            if (!dialog.bOpenClicked)
+            {
+                Console.WriteLine("Nothing was imported.");
+                return false;
+            }
+            Engine engine = project.Vehicle.Engine;
+            engine.EngineData.speed = (double[])dialog.speedData.ToArray(typeof(double));
+            engine.EngineData.torque = (double[])dialog.torqueData.ToArray(typeof(double));
+            engine.EngineData.power = (double[])dialog.powerData.ToArray(typeof(double));
+            engine.PowerCorrection = dialog.powerFactor;
+            Console.WriteLine("Imported engine: peak power {0:F1} bhp, peak torque {1:F1} Nm ({2})",
+                engine.EngineData.power.Max(), engine.EngineData.torque.Max(), engine.PowerCorrection.Name);
+            Run(project.Vehicle, project.Environment, "Vehicle");
+            return true;
         }
 
         static void Run(Vehicle vehicle, OBTEDOR.SyvaLio.Environment environment, string role)
