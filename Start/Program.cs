@@ -29,7 +29,9 @@ namespace Start
                         Simulate(Open(args[1]));
                         return 0;
                     case "save":
-                        Open(args[1]).save(args[2]);
+                        Project project = new Project();
+                        project.open(args[1]);
+                        project.save(args[2]);
                         Console.WriteLine("Saved {0}", args[2]);
                         return 0;
                     case "report":
@@ -200,13 +202,13 @@ namespace Start
         /// Shows the engine import dialog; an engine read from the chosen file replaces the
         /// vehicle's engine curves and power correction, and the vehicle is simulated again.
         /// </summary>
-        public static bool Import(Project project, EngineImport dialog)
+        public static void Import(Project project, EngineImport dialog)
         {
             dialog.ShowDialog();
             if (!dialog.bOpenClicked)
             {
                 Console.WriteLine("Nothing was imported.");
-                return false;
+                return;
             }
             Engine engine = project.Vehicle.Engine;
             engine.EngineData.speed = (double[])dialog.speedData.ToArray(typeof(double));
@@ -216,7 +218,6 @@ namespace Start
             Console.WriteLine("Imported engine: peak power {0:F1} bhp, peak torque {1:F1} Nm ({2})",
                 engine.EngineData.power.Max(), engine.EngineData.torque.Max(), engine.PowerCorrection.Name);
             Run(project.Vehicle, project.Environment, "Vehicle");
-            return true;
         }
 
         static void Run(Vehicle vehicle, OBTEDOR.SyvaLio.Environment environment, string role)

@@ -10,7 +10,6 @@ using Xunit;
 
 namespace Tests
 {
-    [Collection("Windows")]
     public class AnalyserTests
     {
         public static T Find<T>(Control parent) where T : Control

@@ -7,7 +7,6 @@ using Xunit;
 
 namespace Tests
 {
-    [Collection("Windows")]
     public class DragRaceTests
     {
         [Fact]

@@ -11,7 +11,8 @@ namespace Tests
         [Fact]
         public void FirstInstallIsUnregisteredAndStaysSoWhateverTheKey()
         {
-            File.Delete(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "file.lic"));
+            string licence = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "file.lic");
+            File.Delete(licence);
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\SyvaLio"))
                 key.DeleteValue("NewInstall", false);
 
@@ -22,6 +23,7 @@ namespace Tests
             info.Registered_Name = "Tester";
             info.Status = ProductStatus.REGISTERED;
             info.save();
+            Assert.DoesNotContain("ABCD-1234", File.ReadAllText(licence));
             info = ProductInfo.Create();
             Assert.Equal("ABCD-1234-EFGH-5678", info.Product_Key);
             Assert.Equal("Tester", info.Registered_Name);

@@ -4,6 +4,9 @@ using OBTEDOR.SyvaLio;
 using OBTEDOR.SyvaLio.Car;
 using Xunit;
 
+// The tests share the user's preference and licence files and the windows of one process.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     public class SimulateTests
