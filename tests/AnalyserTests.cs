@@ -65,12 +65,12 @@ namespace Tests
         [Fact]
         public void InterpolatePointsFillsEachGap()
         {
-            PointD[] points = OBTEDORChart.InterpolatePoints(new[] { P(0, 0), P(3, 0), P(3, 3) }, 3);
-            Assert.Equal(new[] { P(0, 0), P(0, 0), P(1, 0), P(2, 0), P(3, 0), P(3, 0), P(3, 1), P(3, 2), P(3, 3) }, points);
+            PointD[] points = OBTEDORChart.InterpolatePoints(new[] { P(0, 0), P(4, 0), P(4, 4) }, 3);
+            Assert.Equal(new[] { P(0, 0), P(1, 0), P(2, 0), P(3, 0), P(4, 0), P(4, 1), P(4, 2), P(4, 3), P(4, 4) }, points);
 
             // Only gaps at least as long as the given gap are filled.
-            points = OBTEDORChart.InterpolatePoints(new[] { P(0, 0), P(1, 0), P(5, 0) }, 2, 2m);
-            Assert.Equal(new[] { P(0, 0), P(1, 0), P(1, 0), P(3, 0), P(5, 0) }, points);
+            points = OBTEDORChart.InterpolatePoints(new[] { P(0, 0), P(1, 0), P(4, 0) }, 2, 2m);
+            Assert.Equal(new[] { P(0, 0), P(1, 0), P(2, 0), P(3, 0), P(4, 0) }, points);
         }
 
         [Fact]
@@ -83,6 +83,28 @@ namespace Tests
             Assert.Equal(Color.Red, colours.NextColor());
             colours.Clear();
             Assert.Equal(Color.Black, colours.NextColor());
+        }
+
+        static Color[] Pixels(OBTEDORChart chart)
+        {
+            using (Bitmap bmp = chart.ExportToBitmap())
+                return Enumerable.Range(0, bmp.Width * bmp.Height).Select(i => bmp.GetPixel(i % bmp.Width, i / bmp.Width)).ToArray();
+        }
+
+        [Fact]
+        public void RemovingEveryPlotShowsNoDataAgain()
+        {
+            using (OBTEDORChart chart = new OBTEDORChart(), blank = new OBTEDORChart())
+            {
+                chart.Size = blank.Size = new Size(200, 150);
+                chart.Plots.Add(new PlotD(new[] { P(0, 0), P(1, 2) }, "one", Color.Red));
+                chart.Plots.Add(new PlotD(new[] { P(0, 1), P(1, 1) }, "two", Color.Blue));
+                // A first plot without points leaves the bounds to the others.
+                chart.Plots[0] = new PlotD();
+                chart.Plots.RemoveAt(1);
+                chart.Plots.RemoveAt(0);
+                Assert.Equal(Pixels(blank), Pixels(chart));
+            }
         }
 
         [Fact]

@@ -59,6 +59,30 @@ namespace Tests
         }
 
         [Fact]
+        public void FractionalStagesAndOpponentsSurviveASaveWithoutComparisons()
+        {
+            string path = Temp("fractional-stage.vrp");
+            File.WriteAllText(path, File.ReadAllText(SimulateTests.Sample)
+                .Replace("<start-percent>50</start-percent>", "<start-percent>37.5</start-percent>")
+                .Replace("<time-to-max-power>1</time-to-max-power>", "<time-to-max-power>1.5</time-to-max-power>"));
+            Project project = Start.Program.Open(path);
+            project.Comparisons = null;
+            project.save(path);
+
+            Project reopened = Start.Program.Open(path);
+            Assert.Empty(reopened.Comparisons);
+            Stage stage = ((Vehicle)reopened.Race.Opponents[0]).PowerAdder.Stages[0];
+            Assert.Equal(37.5, stage.startPercent);
+            Assert.Equal(1.5, stage.timeToMaxBhp);
+        }
+
+        [Fact]
+        public void VehicleHolderKeepsAMissingDescription()
+        {
+            Assert.Null(new VehicleHolder().Description);
+        }
+
+        [Fact]
         public void ReportHoldsSimulatedFiguresAndDisplayNames()
         {
             string dir = Temp("report");
@@ -80,6 +104,7 @@ namespace Tests
             {
                 VRConfig config = VRConfig.Create();
                 config.CompanyName = "Acme Tuning";
+                config.CompanyDescription = "Power = torque x speed";
                 config.AllowDescription = true;
                 config.ImageHeight = 400;
                 config.Save();
@@ -87,6 +112,7 @@ namespace Tests
 
                 config = VRConfig.Create();
                 Assert.Equal("Acme Tuning", config.CompanyName);
+                Assert.Equal("Power = torque x speed", config.CompanyDescription);
                 Assert.True(config.AllowDescription);
 
                 string js = File.ReadAllText(Start.Program.Report(Start.Program.Open(SimulateTests.Sample), Temp("report-prefs")));

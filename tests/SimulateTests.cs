@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using OBTEDOR.SyvaLio;
 using OBTEDOR.SyvaLio.Car;
+using OBTEDOR.SyvaLio.Simulator;
 using Xunit;
 
 // The tests share the user's preference and licence files and the windows of one process.
@@ -29,6 +30,32 @@ namespace Tests
                 Assert.False(double.IsNaN(r.MaxPower_bhp) || double.IsInfinity(r.SpeedAtQuarterMile_mph));
             }
             Assert.InRange(project.Vehicle.SimResults.ZeroToQuarterMile_s, 13.5, 15.5);
+        }
+
+        [Fact]
+        public void SecondRunOfTheSimulatorGivesTheSameFigures()
+        {
+            Project project = Start.Program.Open(Sample);
+            project.Environment.AirTemperature = 35;
+            Vehicle opponent = (Vehicle)project.Race.Opponents[0];
+            opponent.runSim(project.Environment);
+            double power = opponent.sim.extractMaximumPower_bhp();
+            double quarterMile = opponent.SimResults.ZeroToQuarterMile_s;
+
+            Assert.True(opponent.sim.runSimulation());
+            Assert.Equal(power, opponent.sim.extractMaximumPower_bhp());
+            Assert.Equal(quarterMile, opponent.sim.extractTimeToDistance_s(SI.milesToMetres(0.25)));
+        }
+
+        [Fact]
+        public void SteelWheelsAreHeavierThanAlloy()
+        {
+            Project project = Start.Program.Open(Sample);
+            Start.Program.Simulate(project);
+            double alloy = project.Vehicle.SimResults.ZeroToQuarterMile_s;
+            project.Vehicle.FrontWheel.WheelType = project.Vehicle.RearWheel.WheelType = WheelType.Wheel_Steel;
+            project.Vehicle.runSim(project.Environment);
+            Assert.True(project.Vehicle.SimResults.ZeroToQuarterMile_s > alloy);
         }
 
         [Fact]

@@ -520,11 +520,14 @@ namespace OBTEDOR.SyvaLio {
 
           // Limit the number of plotted lines.
           limit++;
-          // The check comes after Add, so up to 11 lines are drawn. The break leaves only the gear
-          // loop, so each later vehicle still adds one more line.
+          // The check comes after Add, so up to 11 lines are drawn. The break leaves the gear
+          // loop, and the same check below ends the vehicle loop.
           if (limit > 10) {
             break;
           }
+        }
+        if (limit > 10) {
+          break;
         }
       }
 

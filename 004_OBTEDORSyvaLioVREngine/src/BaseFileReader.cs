@@ -113,15 +113,21 @@ namespace OBTEDOR.SyvaLio.VREngine
             //loop through and attempt to find it
             foreach(string strResource in arrResources) 
             {
-                // Resources that are not images make Image.FromStream throw; the loop skips them
-                // and keeps the first one that decodes, or returns null if none does.
+                // Resources that are not images make Image.FromStream throw; the loop closes their
+                // streams, skips them and keeps the first one that decodes, or returns null if none
+                // does.
+                Stream file = null;
                 try
                 {
-                    Stream file = assem.GetManifestResourceStream(strResource);
+                    file = assem.GetManifestResourceStream(strResource);
                     imageValue = Image.FromStream(file);
                 }
                 catch(Exception error)
                 {
+                    if (file != null)
+                    {
+                        file.Close();
+                    }
                     string strMessage = error.Message;
                     //just fall through
                     continue;

@@ -204,7 +204,8 @@ namespace OBTEDOR.SyvaLio
                     Size sz = TextRenderer.MeasureText(distMark.Key, markerFont);
                     g.DrawString(distMark.Key, markerFont, SystemBrushes.ControlText,
                                    x - sz.Width / 2, 0);
-                    g.DrawLine(new Pen(Color.Black, 2), new Point(x, sz.Height), new Point(x, this.Height - sz.Height));
+                    using (Pen markerPen = new Pen(Color.Black, 2))
+                        g.DrawLine(markerPen, new Point(x, sz.Height), new Point(x, this.Height - sz.Height));
 
                     // Split values are only shown once the car has passed the line, and
                     // mCurActualDistance is the value from the previous paint, so PaintCar must
@@ -254,9 +255,12 @@ namespace OBTEDOR.SyvaLio
             Size sz = TextRenderer.MeasureText(mCarText, f);
             Point pt=new Point(this.Width/2-sz.Width/2,this.Height/4);
             SolidBrush br = new SolidBrush(Color.FromArgb(200, Color.White));
-            g.DrawLine(new Pen(Color.Black), new Point(0, this.Height - 1), new Point(this.Width, this.Height - 1));
+            using (Pen linePen = new Pen(Color.Black))
+                g.DrawLine(linePen, new Point(0, this.Height - 1), new Point(this.Width, this.Height - 1));
             g.FillRectangle(br, new Rectangle(pt, sz));
             g.DrawString(mCarText, f, SystemBrushes.ControlText, pt);
+            br.Dispose();
+            f.Dispose();
         }
         
         /// <summary>
@@ -278,7 +282,8 @@ namespace OBTEDOR.SyvaLio
             pnBlack.DashPattern = new float[] { iSpace, iSpace };
             pnWhite.DashOffset = iSpace;
             // Add start and end lines for the drag strip
-            g.DrawLine(new Pen(Color.White, iWidth), new Point(mControlStart, iHgt), new Point(mControlStart, this.Height - iHgt));
+            using (Pen startPen = new Pen(Color.White, iWidth))
+                g.DrawLine(startPen, new Point(mControlStart, iHgt), new Point(mControlStart, this.Height - iHgt));
             g.DrawLine(pnBlack, new Point(mControlEnd, iHgt), new Point(mControlEnd, this.Height - iHgt));
             g.DrawLine(pnWhite, new Point(mControlEnd, iHgt), new Point(mControlEnd, this.Height - iHgt));
             // Now draw the bit at the end
@@ -286,6 +291,8 @@ namespace OBTEDOR.SyvaLio
             pnWhite.DashOffset = 0;
             g.DrawLine(pnBlack, new Point(mControlEnd - iWidth, iHgt), new Point(mControlEnd - iWidth, this.Height - iHgt));
             g.DrawLine(pnWhite, new Point(mControlEnd - iWidth, iHgt), new Point(mControlEnd - iWidth, this.Height - iHgt));
+            pnBlack.Dispose();
+            pnWhite.Dispose();
         }
 
         /// <summary>

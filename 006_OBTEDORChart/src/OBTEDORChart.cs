@@ -480,13 +480,12 @@ namespace OBTEDOR.Chart
             PointD origMaxPoint = maxActualPoint;
             PointD origMinPoint = minActualPoint;
 
+            // The bounds start Empty and each plot with points widens them, so with no plots
+            // left they stay Empty.
+            maxActualPoint = PointD.Empty;
+            minActualPoint = PointD.Empty;
             if (Plots.Count > 0)
             {
-                // Seeds from the first point of the first plot. That plot must have at least one
-                // point, or this indexing throws.
-                maxActualPoint = Plots[0].ActualPoints[0];
-                minActualPoint = Plots[0].ActualPoints[0];
-
                 foreach (PlotD plot in Plots)
                 {
                     maxActualPoint = MaxPoint(plot.ActualPoints, maxActualPoint);
@@ -590,15 +589,14 @@ namespace OBTEDOR.Chart
             // generated points, then the next source point at j + interpNum.
             for (int j = 1; j < interpPoints.Length; j += interpNum + 1)
             {
-                offset = CalcOffset(points[i], points[i + 1], interpNum);
+                offset = CalcOffset(points[i], points[i + 1], interpNum + 1);
                 for (int k = 0; k < interpNum; k++)
                 {
-                    // k starts at 0, so the first generated point equals points[i] and the last
-                    // one stops one offset short of points[i + 1]. Example: from (0,0) to (3,0)
-                    // with interpNum 3, offset is 1 and the points are 0, 1, 2, then the end point
-                    // 3.
-                    interpPoints[j + k] = new PointD(points[i].X + (offset.X * k),
-                                                     points[i].Y + (offset.Y * k));
+                    // The gap is split into interpNum + 1 equal steps. Example: from (0,0) to
+                    // (4,0) with interpNum 3, offset is 1 and the points are 1, 2, 3, then the end
+                    // point 4.
+                    interpPoints[j + k] = new PointD(points[i].X + (offset.X * (k + 1)),
+                                                     points[i].Y + (offset.Y * (k + 1)));
                 }
                 i++;
                 interpPoints[j + interpNum] = points[i];
@@ -631,11 +629,11 @@ namespace OBTEDOR.Chart
                 // point, so the result length varies with the data.
                 if (EuclidDistance(points[i], points[i + 1]) >= gap)
                 {
-                    offset = CalcOffset(points[i], points[i + 1], interpNum);
+                    offset = CalcOffset(points[i], points[i + 1], interpNum + 1);
                     for (int k = 0; k < interpNum; k++)
                     {
-                        interpPoints.Add(new PointD(points[i].X + (offset.X * k),
-                                                    points[i].Y + (offset.Y * k)));
+                        interpPoints.Add(new PointD(points[i].X + (offset.X * (k + 1)),
+                                                    points[i].Y + (offset.Y * (k + 1))));
                     }
                 }
                 i++;
@@ -656,8 +654,8 @@ namespace OBTEDOR.Chart
         {
             decimal x = p2.X.Value - p1.X.Value;
             decimal y = p2.Y.Value - p1.Y.Value;
-            // parts must be non-zero. Both public callers reject interpNum <= 0 before they get
-            // here. X and Y must be non-null, because .Value is read directly.
+            // parts must be non-zero. Both public callers reject interpNum <= 0 and pass
+            // interpNum + 1. X and Y must be non-null, because .Value is read directly.
             return new PointD(x / parts, y / parts);
         }
 
@@ -751,7 +749,7 @@ namespace OBTEDOR.Chart
         /// <returns></returns>
         private PointD MaxPoint(PointD[] points, PointD curMax)
         {
-            if (points.Length == 0)
+            if (points == null || points.Length == 0)
                 return curMax;
 
             PointD theMax;
@@ -780,7 +778,7 @@ namespace OBTEDOR.Chart
         /// <returns></returns>
         private PointD MinPoint(PointD[] points, PointD curMin)
         {
-            if (points.Length == 0)
+            if (points == null || points.Length == 0)
                 return curMin;
 
             PointD theMin;
@@ -878,12 +876,12 @@ namespace OBTEDOR.Chart
                 if (Plots.Count > 0)
                 {
                     // Each legend row height matches paintWholeLegend: the legend height minus
-                    // half a font height, split evenly between the plots.
-                    int itemh = ((int)((legRect.Height - ((int)(this.Font.Height * 0.5)))) / Plots.Count);
+                    // half a legend font height, split evenly between the plots.
+                    int itemh = ((int)((legRect.Height - ((int)(legendFont.Height * 0.5)))) / Plots.Count);
                     // The 2 pixels and the half font height offset the first row. A click in the
                     // top padding can give index 0 or a negative index, and callers accept only
                     // indexes from 0 up to Count-1.
-                    index = ((p.Y - legRect.Y - 2 - ((int)(this.Font.Height * 0.5))) / itemh);
+                    index = ((p.Y - legRect.Y - 2 - ((int)(legendFont.Height * 0.5))) / itemh);
                 }
             }
             return index;
@@ -964,6 +962,7 @@ namespace OBTEDOR.Chart
                                 {
                                 }
                             }
+                            plotPen.Dispose();
                         }
                         plotID++;
                     }
@@ -1015,9 +1014,10 @@ namespace OBTEDOR.Chart
             int spH = legRect.Height - legfon;
             int itemH = spH / itemCount;
             int hordisp = legRect.X + rbor;
-            SolidBrush grayBr = new SolidBrush(this.BackColor);
-            canvas.FillRectangle(grayBr, legRect);
-            canvas.DrawRectangle(new Pen(legBord), legRect);
+            using (SolidBrush grayBr = new SolidBrush(this.BackColor))
+                canvas.FillRectangle(grayBr, legRect);
+            using (Pen borderPen = new Pen(legBord))
+                canvas.DrawRectangle(borderPen, legRect);
 
             //Draw plot samples.
             Pen p;
@@ -1042,6 +1042,7 @@ namespace OBTEDOR.Chart
                 yPos = legRect.Top + itemH * i + legendFont.Height;
                 canvas.DrawLine(p, new Point(hordisp, yPos), new Point(hordisp + horw, yPos));
                 canvas.DrawString(Plots[i].Name, legendFont, legendTextBrush, hordisp + horw + gap, yPos - legfon);
+                p.Dispose();
             }
             return true;
         }
@@ -1056,7 +1057,8 @@ namespace OBTEDOR.Chart
         {
             if (p != Point.Empty)
             {
-                e.Graphics.DrawEllipse(new Pen(col), (int)p.X - radius, (int)p.Y - radius, radius * 2, radius * 2);
+                using (Pen pointPen = new Pen(col))
+                    e.Graphics.DrawEllipse(pointPen, (int)p.X - radius, (int)p.Y - radius, radius * 2, radius * 2);
             }
         }
 
@@ -1216,6 +1218,10 @@ namespace OBTEDOR.Chart
                     // would be rotated too.
                     e.Graphics.RotateTransform(-rotation);
                     
+                    axisPen.Dispose();
+                    gridPen.Dispose();
+                    axisLabelPen.Dispose();
+
                     // Return codes: 0 means an exception, 1 a zero interval, 2 drawn, and 3 no
                     // data. Paint acts on these values.
                     plotState = 2;
@@ -1226,6 +1232,7 @@ namespace OBTEDOR.Chart
                     string nodatastring = "No Data.";
                     Font drawFont = new Font(FontFamily.GenericSansSerif, 15f);
                     e.Graphics.DrawString(nodatastring, drawFont, titleTextBrush, (drawFont.Height * 0.5f), drawFont.Height * 0.5f);
+                    drawFont.Dispose();
                 }
             }
             catch (Exception )
@@ -1279,6 +1286,14 @@ namespace OBTEDOR.Chart
             if (showLegend == false)
                 legRect.Width = 0;
 
+            // The brushes of the previous paint are released before new ones replace them.
+            if (axisTextBrush != null)
+            {
+                axisTextBrush.Dispose();
+                legendTextBrush.Dispose();
+                scaleTextBrush.Dispose();
+                titleTextBrush.Dispose();
+            }
             axisTextBrush = new SolidBrush(axisFontColor);
             legendTextBrush = new SolidBrush(legendFontColor);
             scaleTextBrush = new SolidBrush(scaleFontColor);
@@ -1299,10 +1314,12 @@ namespace OBTEDOR.Chart
                 {
                     zoomBoxBrush = new SolidBrush(Color.FromArgb(128, zoomCol));
                     e.Graphics.FillRectangle(zoomBoxBrush, createRectangle(mouseDownStart, mouseDownCurrent));
+                    zoomBoxBrush.Dispose();
                 }
                 // The clip is set after the legend and zoom box, so only the lines and tip marker
                 // are confined to the plot area.
-                e.Graphics.Clip = new Region(createRectangle(minControlPoint, maxControlPoint));
+                using (Region clip = new Region(createRectangle(minControlPoint, maxControlPoint)))
+                    e.Graphics.Clip = clip;
 
                 // With no tipped point, no plot is highlighted and all lines draw at full opacity.
                 if (tipPoint == Point.Empty)
@@ -1320,6 +1337,7 @@ namespace OBTEDOR.Chart
                 string nodatastring = "Chart Cannot be Displayed.";
                 Font drawFont = new Font(FontFamily.GenericSansSerif, 15f);
                 e.Graphics.DrawString(nodatastring, drawFont, titleTextBrush, (drawFont.Height * 0.75f), drawFont.Height * 0.5f);
+                drawFont.Dispose();
             }
         }
 
@@ -1571,15 +1589,16 @@ namespace OBTEDOR.Chart
             pointTip = string.Empty;
             if (Plots.Count > 0)
             {
-                // The search starts at the first plot's first point, and that point is never
-                // itself chosen. Every plot must have PlotPoints, or this throws.
-                outPoint = Plots[0].PlotPoints[0];
+                // The search starts 5 pixels away, just outside the reach that CloserPoint
+                // allows, so any point within reach can be chosen. Plots without PlotPoints are
+                // skipped.
+                outPoint = new Point(refPoint.X + 5, refPoint.Y);
 
                 int plotIndex = 0;
 
                 foreach (PlotD plot in Plots)
                 {
-                    for (int i = 0; i < plot.PlotPoints.Length; i++)
+                    for (int i = 0; plot.PlotPoints != null && i < plot.PlotPoints.Length; i++)
                     {
                         if (CloserPoint(refPoint, outPoint, plot.PlotPoints[i]))
                         {
@@ -1587,10 +1606,6 @@ namespace OBTEDOR.Chart
                             outPoint = plot.PlotPoints[i];
                             pointTip = plot.PointTip;
                             highlightPlotIndex = plotIndex;
-                            // break keeps only the first qualifying improvement in each plot, not
-                            // always the nearest point in that plot. Later plots can still replace
-                            // it.
-                            break;
                         }
                     }
                     plotIndex++;

@@ -185,7 +185,7 @@ namespace OBTEDOR.SyvaLio.VREngine
                 }
                 foreach (FolderItem item in items)
                 {
-                    if (item.IsFolder == false && Regex.IsMatch(Path.GetExtension(item.Path), m_currentFilter) == true)
+                    if (item.IsFolder == false && String.Equals(Path.GetExtension(item.Path), m_currentFilter, StringComparison.OrdinalIgnoreCase))
                     {
                         this.AddLookItem(item, ref idImage);
                     }
@@ -227,7 +227,7 @@ namespace OBTEDOR.SyvaLio.VREngine
                 {
                     if (item.IsFolder == false)
                     {
-                        if (Regex.IsMatch(Path.GetExtension(item.Path), m_currentFilter) == true)
+                        if (String.Equals(Path.GetExtension(item.Path), m_currentFilter, StringComparison.OrdinalIgnoreCase))
                         {
                             AddViewItem(item, ref idImage);
                         }
@@ -242,7 +242,6 @@ namespace OBTEDOR.SyvaLio.VREngine
 
                     if (item != null)
                     {
-                        this.ImgListLookSmall.Images.Add(ExtractIcon.GetIcon(item.Path, true));
                         ListViewItem listViewItem = new ListViewItem(new string[] { item.Name }, this.ImgListLookSmall.Images.Count);
 
                         listViewItem.Tag = item;
@@ -513,8 +512,7 @@ namespace OBTEDOR.SyvaLio.VREngine
             if (reader != null)
             {
                 // The reader's extension with every "*" removed becomes the filter: "*.eng" gives
-                // ".eng". Regex.IsMatch then uses it as a regular expression pattern, not as a
-                // literal suffix.
+                // ".eng". Files are listed when their extension equals it, in any case.
                 this.m_currentFilter = reader.GetFileExtension().Replace("*", "");
 
                 if (this.filter != null)
@@ -554,8 +552,8 @@ namespace OBTEDOR.SyvaLio.VREngine
             if (comboFileFilter.Items.Count > 0)
             {
                 // Setting the index raises SelectedIndexChanged, which sets m_currentFilter. The
-                // listing passes below rely on that, because Regex.IsMatch throws on a null
-                // pattern. m_currentFolder is still null here, so the FillFolderView call inside
+                // listing passes below rely on that, because they list only files with that
+                // extension. m_currentFolder is still null here, so the FillFolderView call inside
                 // that handler returns at once.
                 comboFileFilter.SelectedIndex = 0;
             }
@@ -579,7 +577,10 @@ namespace OBTEDOR.SyvaLio.VREngine
 
             int iconIdx = 0;
             this.AddLookMyComputer(ref iconIdx);
-            comboLook.SelectedIndex = 0;
+            if (comboLook.Items.Count > 0)
+            {
+                comboLook.SelectedIndex = 0;
+            }
         }
 
         private void LocalView_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
@@ -626,7 +627,8 @@ namespace OBTEDOR.SyvaLio.VREngine
             // name is drawn just to its right.
             Rectangle rect = new Rectangle(4, e.Bounds.Top, e.Bounds.Height, e.Bounds.Height);
 
-            e.Graphics.DrawImage(this.ImgListLookSmall.Images[e.Index], rect);
+            using (Image icon = this.ImgListLookSmall.Images[e.Index])
+                e.Graphics.DrawImage(icon, rect);
             ListViewItem item = (ListViewItem)comboLook.Items[e.Index];
             FolderItem folder = (FolderItem)item.Tag;
             e.Graphics.DrawString(folder.Name, font, Brushes.Black, new RectangleF((rect.X + rect.Width), e.Bounds.Y, e.Bounds.Width, e.Bounds.Height));

@@ -52,7 +52,7 @@ namespace OBTEDOR.SyvaLio
 		}
 
 		/// <summary>
-		/// Only .vrp and .xml extensions are accepted, matched case-sensitively; a null or empty
+		/// Only .vrp and .xml extensions are accepted, in any case; a null or empty
 		/// path does nothing. Any read failure is rethrown as a plain Exception carrying only the
 		/// message.
 		/// </summary>
@@ -61,7 +61,7 @@ namespace OBTEDOR.SyvaLio
 			if(filePath!=null && !filePath.Equals(""))
 			{
 				string xmlExt = System.IO.Path.GetExtension(filePath);
-				if(xmlExt.Equals(".vrp") || xmlExt.Equals(".xml"))
+				if(xmlExt.Equals(".vrp", StringComparison.OrdinalIgnoreCase) || xmlExt.Equals(".xml", StringComparison.OrdinalIgnoreCase))
 				{
 					try
 					{

@@ -1325,9 +1325,7 @@ namespace OBTEDOR.SyvaLio
 
 			if(timeToMax != null && !timeToMax.Equals(""))
 			{
-				// The value is parsed as an integer, so a text such as 2.5 throws even though the
-				// result is a double.
-				return Int32.Parse(timeToMax);
+				return Double.Parse(timeToMax);
 			}
 
 			return 0;
@@ -1343,8 +1341,7 @@ namespace OBTEDOR.SyvaLio
 
 			if(startPercent != null && !startPercent.Equals(""))
 			{
-				// Also parsed as an integer, so a fractional percent in the file throws.
-				return Int32.Parse(startPercent);
+				return Double.Parse(startPercent);
 			}
 
 			return 0;

@@ -44,10 +44,9 @@ namespace OBTEDOR.SyvaLio
 
                 // Check the file extension before writing.
                 String ext = Path.GetExtension(url);
-                // Path.GetExtension is case sensitive here, so "car.VRP" becomes "car.VRP.vrp"; a
-                // null url makes ext null and this line throws before save's null check is
-                // reached.
-                if (!ext.Equals(".vrp"))
+                // The extension is matched in any case, so "car.VRP" is kept as it is; a null url
+                // makes ext null and this line throws before save's null check is reached.
+                if (!ext.Equals(".vrp", StringComparison.OrdinalIgnoreCase))
                 {
                     url = url + ".vrp";
                 }
@@ -116,8 +115,8 @@ namespace OBTEDOR.SyvaLio
 
                     writer.WriteEndElement();
 
-                    // The comparisons start element is opened even when the list is null, but its
-                    // end element is only written inside the null check.
+                    // The comparisons element is written even when the list is null, and then
+                    // stays empty.
                     writer.WriteStartElement("comparisons");
                     // Write out any comparison vehicles
                     if (project.Comparisons != null)
@@ -126,8 +125,8 @@ namespace OBTEDOR.SyvaLio
                         {
                             writeVehicle(writer, v);
                         }
-                    writer.WriteEndElement(); 
                     }
+                    writer.WriteEndElement(); 
 
                     // The opponents element is opened and closed the same way as comparisons, and
                     // project.Race must not be null or this line throws.
@@ -139,8 +138,8 @@ namespace OBTEDOR.SyvaLio
                         {
                             writeVehicle(writer, v);
                         }
-                       writer.WriteEndElement(); 
                     }
+                    writer.WriteEndElement(); 
 
                     // This closes the root; WriteEndDocument would also close any element still
                     // left open.

@@ -50,9 +50,9 @@ namespace OBTEDOR.SyvaLio
                 get 
                 {
                     // Descriptions longer than 15 characters are cut to 15 plus "...", e.g. 20
-                    // characters show as 18; a null description throws here.
+                    // characters show as 18; a null description is returned as null.
                     int maxLength = 15;
-                    if (description.Length > maxLength)
+                    if (description != null && description.Length > maxLength)
                     {
                         return description.Substring(0, maxLength) + "...";
                     }

@@ -93,7 +93,7 @@ internal class Helper
         if (dArr == null)
             throw new ArgumentNullException("dArr", "Array cannot be null.");
         if (dArr.Length == 0)
-            throw new ArgumentException("dArr", "Array cannot be empty.");
+            throw new ArgumentException("Array cannot be empty.", "dArr");
 
         double result = dArr[0];
         double current;
@@ -114,7 +114,7 @@ internal class Helper
         if (dArr == null)
             throw new ArgumentNullException("dArr", "Array cannot be null.");
         if (dArr.Length == 0)
-            throw new ArgumentException("dArr", "Array cannot be empty.");
+            throw new ArgumentException("Array cannot be empty.", "dArr");
 
         double result = dArr[0];
         double current;
@@ -146,7 +146,7 @@ internal class Helper
 	/// </summary>
 	public static double calcMatchArray(double val, double[] valArr, double[] matchArr, string outOfRangeMsg)
 	{
-		if (val == double.NaN)
+		if (double.IsNaN(val))
 			throw new ArgumentException("Value must not be NaN", "val");
 		if (valArr == null || matchArr == null)
 			throw new ArgumentNullException("Value and Match arrays must not be null.");

@@ -682,8 +682,7 @@ namespace OBTEDOR.SyvaLio.Car
                         throw new Exception("Final Drive Ratio must be set to a positive numerical value.");
                     }
 
-                    // Zero gears passes this check, and then the ratio loop below checks nothing.
-                    if (this.GearBox.Gears < 0)
+                    if (this.GearBox.Gears <= 0)
                     {
                         throw new Exception("The number of gears must be set.");
                     }
@@ -751,9 +750,8 @@ namespace OBTEDOR.SyvaLio.Car
                             throw new Exception("Power Adder stage " + (i + 1) + " power increase must be a positive numerical value.");
                         }
 
-                        // Gear 0 passes this check although the message gives 1 as the lowest
-                        // gear; the upper limit of 7 is fixed here.
-                        if (this.PowerAdder.Stages[i].kickInGear < 0 || this.PowerAdder.Stages[i].kickInGear > 7)
+                        // The upper limit of 7 is fixed here.
+                        if (this.PowerAdder.Stages[i].kickInGear < 1 || this.PowerAdder.Stages[i].kickInGear > 7)
                         {
                             throw new Exception("Power Adder stage " + (i + 1) + " kick-in gear must be between 1 and " + 7 + ".");
                         }

@@ -151,80 +151,86 @@ namespace OBTEDOR.SyvaLio.Utilities
                 if (info.Exists)
                 {
 
-                    // The reader is closed only on a normal finish; if a parse throws, the file
-                    // stays open until the reader is finalised.
+                    // The reader is closed in the finally block, so a value that fails to parse
+                    // does not leave the file open.
                     TextReader reader = new StreamReader(configFileName);
-                    char[] delim = { '=' };
-                    String line;
-
-                    while ((line = reader.ReadLine()) != null)
+                    try
                     {
-                        // Values are cut at every '=', so a description containing '=' keeps only
-                        // the text before it; a line with no '=' leaves one element and splits[1]
-                        // throws.
-                        string[] splits = line.Split(delim);
-                        if (splits != null)
-                        {
-                            if (splits[0] != null)
-                            {
-                                // Keys are matched case sensitively; unknown keys are ignored, and
-                                // a key seen twice keeps its last value.
-                                if (splits[0].Equals("CompanyName"))
-                                {
-                                    if (splits[1] != null)
-                                    {
-                                        CompanyName = splits[1];
-                                    }
-                                }
+                        char[] delim = { '=' };
+                        String line;
 
-                                if (splits[0].Equals("CompanyDescription"))
+                        while ((line = reader.ReadLine()) != null)
+                        {
+                            // Only the first '=' separates key and value, so a description containing
+                            // '=' is kept whole; a line with no '=' leaves one element and splits[1]
+                            // throws.
+                            string[] splits = line.Split(delim, 2);
+                            if (splits != null)
+                            {
+                                if (splits[0] != null)
                                 {
-                                    if (splits[1] != null)
+                                    // Keys are matched case sensitively; unknown keys are ignored, and
+                                    // a key seen twice keeps its last value.
+                                    if (splits[0].Equals("CompanyName"))
                                     {
-                                        CompanyDescription = splits[1];
+                                        if (splits[1] != null)
+                                        {
+                                            CompanyName = splits[1];
+                                        }
                                     }
-                                }
-                                if (splits[0].Equals("CompanyImageUrl"))
-                                {
-                                    if (splits[1] != null)
+
+                                    if (splits[0].Equals("CompanyDescription"))
                                     {
-                                        CompanyImageUrl = splits[1];
+                                        if (splits[1] != null)
+                                        {
+                                            CompanyDescription = splits[1];
+                                        }
                                     }
-                                }
-                                if (splits[0].Equals("AllowImage"))
-                                {
-                                    if (splits[1] != null)
+                                    if (splits[0].Equals("CompanyImageUrl"))
                                     {
-                                        // Boolean.Parse accepts "True" or "False" in any case and
-                                        // throws on anything else, for example an empty value.
-                                        AllowImage = Boolean.Parse(splits[1].ToString());
+                                        if (splits[1] != null)
+                                        {
+                                            CompanyImageUrl = splits[1];
+                                        }
                                     }
-                                }
-                                if (splits[0].Equals("AllowDescription"))
-                                {
-                                    if (splits[1] != null)
+                                    if (splits[0].Equals("AllowImage"))
                                     {
-                                        AllowDescription = Boolean.Parse(splits[1].ToString());
+                                        if (splits[1] != null)
+                                        {
+                                            // Boolean.Parse accepts "True" or "False" in any case and
+                                            // throws on anything else, for example an empty value.
+                                            AllowImage = Boolean.Parse(splits[1].ToString());
+                                        }
                                     }
-                                }
-                                if (splits[0].Equals("ImageHeight"))
-                                {
-                                    if (splits[1] != null)
+                                    if (splits[0].Equals("AllowDescription"))
                                     {
-                                        ImageHeight = Int32.Parse(splits[1].ToString());
+                                        if (splits[1] != null)
+                                        {
+                                            AllowDescription = Boolean.Parse(splits[1].ToString());
+                                        }
                                     }
-                                }
-                                if (splits[0].Equals("ImageWidth"))
-                                {
-                                    if (splits[1] != null)
+                                    if (splits[0].Equals("ImageHeight"))
                                     {
-                                        ImageWidth = Int32.Parse(splits[1].ToString());
+                                        if (splits[1] != null)
+                                        {
+                                            ImageHeight = Int32.Parse(splits[1].ToString());
+                                        }
+                                    }
+                                    if (splits[0].Equals("ImageWidth"))
+                                    {
+                                        if (splits[1] != null)
+                                        {
+                                            ImageWidth = Int32.Parse(splits[1].ToString());
+                                        }
                                     }
                                 }
                             }
                         }
                     }
-                reader.Close();
+                    finally
+                    {
+                        reader.Close();
+                    }
                 }
             }
 

@@ -45,6 +45,7 @@ namespace OBTEDOR.SyvaLio.Simulator
             #region Chassis Variables measured in KG/M/S^2
 
         private double g_m = 0.0;       
+        private double g_mChassis = 0.0;
         private DriveLineConfig g_DlId; 
         private double g_mf = 0.0;      
         private double g_cgz = 0.0;  
@@ -77,6 +78,7 @@ namespace OBTEDOR.SyvaLio.Simulator
         private double[] g_arrEngineSpeed;              
         private double[] g_arrEngineTorque;             
         private double[] g_arrEnginePower;              
+        private double[] g_arrEnginePowerInit;
         private double[] g_arrEnginePowerPA;            
         private double g_engineSize = 0.0;              
         private double g_revLimiter = 0.0;              
@@ -230,6 +232,7 @@ namespace OBTEDOR.SyvaLio.Simulator
             {
                 g_DlId = DLConfig_id;
                 g_m = dMass_kg;
+                g_mChassis = dMass_kg;
                 g_mf = dFrontWeight_per;
                 g_wb = dWheelBase_m;
                 g_cd = dCoeffDrag;
@@ -356,6 +359,7 @@ namespace OBTEDOR.SyvaLio.Simulator
                 g_arrEngineSpeed = (double[])arrSpeed_rpm.Clone();
                 g_arrEngineTorque = (double[])arrTorque_Nm.Clone();
                 g_arrEnginePower = (double[])arrPower_bhp.Clone();
+                g_arrEnginePowerInit = (double[])arrPower_bhp.Clone();
                 g_pcf = pcf;
                 bRet = true;
             }
@@ -391,7 +395,7 @@ namespace OBTEDOR.SyvaLio.Simulator
             {
                 if (((dAirTemp_c >= -100.0) && (dAirTemp_c <= 100.0)) || (dAirTemp_c == nullAir))
                 {
-                    if (((dAirPressure_pa >= nullAir) && (dAirPressure_pa <= Double.MaxValue)) || (dAirPressure_pa == nullAir))
+                    if (((dAirPressure_pa > 0) && (dAirPressure_pa <= Double.MaxValue)) || (dAirPressure_pa == nullAir))
                     {
                         if ((Helper.isValidMeasure(dStartDelay_s)) || (Helper.isZero(dStartDelay_s)))
                         {
@@ -444,9 +448,12 @@ namespace OBTEDOR.SyvaLio.Simulator
             else { g_DL = 0; }
             initVehicleProperties();
             g_airDensity = calcAirDensity(g_airTemp, g_airPressure, g_pcf);
+            // Each run corrects the power curve and adds the nitrous mass afresh from the values
+            // given at initialisation, so a second run gives the same results.
+            g_arrEnginePower = (double[])g_arrEnginePowerInit.Clone();
             applyAirChanges(g_airTemp, g_airPressure, ref g_arrEnginePower);
             // The nitrous mass is included in every force and acceleration that follows.
-            g_m = g_m + g_PAMass;                   
+            g_m = g_mChassis + g_PAMass;                   
             // The throttle stage loop stops at the first matching stage, so this order, set by
             // PAStage's comparison, decides which stage applies.
             g_PowerAdder.Sort();                    

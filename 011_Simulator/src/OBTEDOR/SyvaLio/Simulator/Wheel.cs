@@ -27,7 +27,7 @@ namespace OBTEDOR.SyvaLio.Simulator
 
         static private double Alu_k = 0.08;
 
-        static private double Fe_k = 0.002;
+        static private double Fe_k = 0.03;
 
         static private double Alu_rg = 0.75;
 
